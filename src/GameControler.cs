@@ -142,13 +142,13 @@ public class GameControler : MonoBehaviour
         for (int i = 0; i < 3; i++)
         {
             // A row of five holds three windows of three, starting at i = 0, 1 and 2.
-            Tile[] arrThis = { board[i, row], board[i + 1, row], board[i + 2, row] };
+            Tile[] window = { board[i, row], board[i + 1, row], board[i + 2, row] };
             //this section is for the X (player) player
-            if (Potential(arrThis, "X"))
+            if (Potential(window, "X"))
             {
                 for (int j = 0; j < 3; j++)
                 {
-                    if (arrThis[j].Type == "X")
+                    if (window[j].Type == "X")
                     {
                         for (int k = 0; k < 3; k++)
                         {
@@ -156,20 +156,20 @@ public class GameControler : MonoBehaviour
                             //this bool is a failsafe to prevent a tile from adding up twice, since there could be 2 3 in a rows that share the same tile
                             if (tracker[i + k].Count == 0)
                             {
-                                tracker[i + k].Add(arrThis[j]);
+                                tracker[i + k].Add(window[j]);
                             }
                             else
                             {
                                 for (int l = 0; l < tracker[i + k].Count; l++)
                                 {
-                                    if (tracker[i + k][l] == arrThis[j])
+                                    if (tracker[i + k][l] == window[j])
                                     {
                                         same = true;
                                     }
                                 }
                                 if (!same)
                                 {
-                                    tracker[i + k].Add(arrThis[j]);
+                                    tracker[i + k].Add(window[j]);
                                 }
                             }
                         }
@@ -178,11 +178,11 @@ public class GameControler : MonoBehaviour
                 }
             }
             //this section is for the O (computer) player
-            if (Potential(arrThis, "O"))
+            if (Potential(window, "O"))
             {
                 for (int j = 0; j < 3; j++)
                 {
-                    if (arrThis[j].Type == "O")
+                    if (window[j].Type == "O")
                     {
                         for (int k = 0; k < 3; k++)
                         {
@@ -190,20 +190,20 @@ public class GameControler : MonoBehaviour
                             //this bool is a failsafe to prevent a tile from adding up twice, since there could be 2 3 in a rows that share the same tile
                             if (tracker[i + k].Count == 0)
                             {
-                                tracker[i + k].Add(arrThis[j]);
+                                tracker[i + k].Add(window[j]);
                             }
                             else
                             {
                                 for (int l = 0; l < tracker[i + k].Count; l++)
                                 {
-                                    if (tracker[i + k][l] == arrThis[j])
+                                    if (tracker[i + k][l] == window[j])
                                     {
                                         same = true;
                                     }
                                 }
                                 if (!same)
                                 {
-                                    tracker[i + k].Add(arrThis[j]);
+                                    tracker[i + k].Add(window[j]);
                                 }
                             }
                         }
@@ -232,13 +232,13 @@ public class GameControler : MonoBehaviour
         //calculates value of a specfic column
         for (int i = 0; i < 3; i++)
         {
-            Tile[] arrThis = { board[column, i], board[column, i + 1], board[column, i + 2] };
+            Tile[] window = { board[column, i], board[column, i + 1], board[column, i + 2] };
             //this section is for the X (player) player
-            if (Potential(arrThis, "X"))
+            if (Potential(window, "X"))
             {
                 for (int j = 0; j < 3; j++)
                 {
-                    if (arrThis[j].Type == "X")
+                    if (window[j].Type == "X")
                     {
                         for (int k = 0; k < 3; k++)
                         {
@@ -246,20 +246,20 @@ public class GameControler : MonoBehaviour
                             //this bool is a failsafe to prevent a tile from adding up twice, since there could be 2 3 in a rows that share the same tile
                             if (tracker[i + k].Count == 0)
                             {
-                                tracker[i + k].Add(arrThis[j]);
+                                tracker[i + k].Add(window[j]);
                             }
                             else
                             {
                                 for (int l = 0; l < tracker[i + k].Count; l++)
                                 {
-                                    if (tracker[i + k][l] == arrThis[j])
+                                    if (tracker[i + k][l] == window[j])
                                     {
                                         same = true;
                                     }
                                 }
                                 if (!same)
                                 {
-                                    tracker[i + k].Add(arrThis[j]);
+                                    tracker[i + k].Add(window[j]);
                                 }
                             }
                         }
@@ -268,11 +268,11 @@ public class GameControler : MonoBehaviour
                 }
             }
             //this section is for the O (computer) player
-            if (Potential(arrThis, "O"))
+            if (Potential(window, "O"))
             {
                 for (int j = 0; j < 3; j++)
                 {
-                    if (arrThis[j].Type == "O")
+                    if (window[j].Type == "O")
                     {
                         for (int k = 0; k < 3; k++)
                         {
@@ -280,20 +280,20 @@ public class GameControler : MonoBehaviour
                             //this bool is a failsafe to prevent a tile from adding up twice, since there could be 2 3 in a rows that share the same tile
                             if (tracker[i + k].Count == 0)
                             {
-                                tracker[i + k].Add(arrThis[j]);
+                                tracker[i + k].Add(window[j]);
                             }
                             else
                             {
                                 for (int l = 0; l < tracker[i + k].Count; l++)
                                 {
-                                    if (tracker[i + k][l] == arrThis[j])
+                                    if (tracker[i + k][l] == window[j])
                                     {
                                         same = true;
                                     }
                                 }
                                 if (!same)
                                 {
-                                    tracker[i + k].Add(arrThis[j]);
+                                    tracker[i + k].Add(window[j]);
                                 }
                             }
                         }
@@ -324,13 +324,13 @@ public class GameControler : MonoBehaviour
         {
             // Below 2 the diagonal starts on the i=0 edge at j = 2 - xStart, otherwise on the j=0
             // edge at i = xStart - 2; for xStart 0 the only window is (0,2),(1,3),(2,4).
-            Tile[] arrThis = { board[xStart < 2 ? i : xStart - 2 + i, xStart < 2 ? i + (2 - xStart) : i], board[xStart < 2 ? i + 1 : xStart - 1 + i, xStart < 2 ? i + (3 - xStart) : i + 1], board[xStart < 2 ? i + 2 : xStart + i, xStart < 2 ? i + (4 - xStart) : i + 2] };
+            Tile[] window = { board[xStart < 2 ? i : xStart - 2 + i, xStart < 2 ? i + (2 - xStart) : i], board[xStart < 2 ? i + 1 : xStart - 1 + i, xStart < 2 ? i + (3 - xStart) : i + 1], board[xStart < 2 ? i + 2 : xStart + i, xStart < 2 ? i + (4 - xStart) : i + 2] };
             //this section is for the X (player) player
-            if (Potential(arrThis, "X"))
+            if (Potential(window, "X"))
             {
                 for (int j = 0; j < 3; j++)
                 {
-                    if (arrThis[j].Type == "X")
+                    if (window[j].Type == "X")
                     {
                         for (int k = 0; k < 3; k++)
                         {
@@ -338,20 +338,20 @@ public class GameControler : MonoBehaviour
                             //this bool is a failsafe to prevent a tile from adding up twice, since there could be 2 3 in a rows that share the same tile
                             if (tracker[i + k].Count == 0)
                             {
-                                tracker[i + k].Add(arrThis[j]);
+                                tracker[i + k].Add(window[j]);
                             }
                             else
                             {
                                 for (int l = 0; l < tracker[i + k].Count; l++)
                                 {
-                                    if (tracker[i + k][l] == arrThis[j])
+                                    if (tracker[i + k][l] == window[j])
                                     {
                                         same = true;
                                     }
                                 }
                                 if (!same)
                                 {
-                                    tracker[i + k].Add(arrThis[j]);
+                                    tracker[i + k].Add(window[j]);
                                 }
                             }
                         }
@@ -360,11 +360,11 @@ public class GameControler : MonoBehaviour
                 }
             }
             //this section is for the O (computer) player
-            if (Potential(arrThis, "O"))
+            if (Potential(window, "O"))
             {
                 for (int j = 0; j < 3; j++)
                 {
-                    if (arrThis[j].Type == "O")
+                    if (window[j].Type == "O")
                     {
                         for (int k = 0; k < 3; k++)
                         {
@@ -372,20 +372,20 @@ public class GameControler : MonoBehaviour
                             //this bool is a failsafe to prevent a tile from adding up twice, since there could be 2 3 in a rows that share the same tile
                             if (tracker[i + k].Count == 0)
                             {
-                                tracker[i + k].Add(arrThis[j]);
+                                tracker[i + k].Add(window[j]);
                             }
                             else
                             {
                                 for (int l = 0; l < tracker[i + k].Count; l++)
                                 {
-                                    if (tracker[i + k][l] == arrThis[j])
+                                    if (tracker[i + k][l] == window[j])
                                     {
                                         same = true;
                                     }
                                 }
                                 if (!same)
                                 {
-                                    tracker[i + k].Add(arrThis[j]);
+                                    tracker[i + k].Add(window[j]);
                                 }
                             }
                         }
@@ -414,13 +414,13 @@ public class GameControler : MonoBehaviour
         {
             // This diagonal runs down in j: below 2 it starts at (0, 2 + xStart), otherwise at
             // (xStart - 2, 4); for xStart 4 the only window is (2,4),(3,3),(4,2).
-            Tile[] arrThis = { board[xStart < 2 ? i : xStart - 2 + i, xStart < 2 ? (2 + xStart) - i : 4 - i], board[xStart < 2 ? i + 1 : xStart - 1 + i, xStart < 2 ? (1 + xStart) - i : 3 - i], board[xStart < 2 ? i + 2 : xStart + i, xStart < 2 ? xStart - i : 2 - i] };
+            Tile[] window = { board[xStart < 2 ? i : xStart - 2 + i, xStart < 2 ? (2 + xStart) - i : 4 - i], board[xStart < 2 ? i + 1 : xStart - 1 + i, xStart < 2 ? (1 + xStart) - i : 3 - i], board[xStart < 2 ? i + 2 : xStart + i, xStart < 2 ? xStart - i : 2 - i] };
             //this section is for the X (player) player
-            if (Potential(arrThis, "X"))
+            if (Potential(window, "X"))
             {
                 for (int j = 0; j < 3; j++)
                 {
-                    if (arrThis[j].Type == "X")
+                    if (window[j].Type == "X")
                     {
                         for (int k = 0; k < 3; k++)
                         {
@@ -428,20 +428,20 @@ public class GameControler : MonoBehaviour
                             //this bool is a failsafe to prevent a tile from adding up twice, since there could be 2 3 in a rows that share the same tile
                             if (tracker[i + k].Count == 0)
                             {
-                                tracker[i + k].Add(arrThis[j]);
+                                tracker[i + k].Add(window[j]);
                             }
                             else
                             {
                                 for (int l = 0; l < tracker[i + k].Count; l++)
                                 {
-                                    if (tracker[i + k][l] == arrThis[j])
+                                    if (tracker[i + k][l] == window[j])
                                     {
                                         same = true;
                                     }
                                 }
                                 if (!same)
                                 {
-                                    tracker[i + k].Add(arrThis[j]);
+                                    tracker[i + k].Add(window[j]);
                                 }
                             }
                         }
@@ -450,11 +450,11 @@ public class GameControler : MonoBehaviour
                 }
             }
             //this section is for the O (computer) player
-            if (Potential(arrThis, "O"))
+            if (Potential(window, "O"))
             {
                 for (int j = 0; j < 3; j++)
                 {
-                    if (arrThis[j].Type == "O")
+                    if (window[j].Type == "O")
                     {
                         for (int k = 0; k < 3; k++)
                         {
@@ -462,20 +462,20 @@ public class GameControler : MonoBehaviour
                             //this bool is a failsafe to prevent a tile from adding up twice, since there could be 2 3 in a rows that share the same tile
                             if (tracker[i + k].Count == 0)
                             {
-                                tracker[i + k].Add(arrThis[j]);
+                                tracker[i + k].Add(window[j]);
                             }
                             else
                             {
                                 for (int l = 0; l < tracker[i + k].Count; l++)
                                 {
-                                    if (tracker[i + k][l] == arrThis[j])
+                                    if (tracker[i + k][l] == window[j])
                                     {
                                         same = true;
                                     }
                                 }
                                 if (!same)
                                 {
-                                    tracker[i + k].Add(arrThis[j]);
+                                    tracker[i + k].Add(window[j]);
                                 }
                             }
                         }
