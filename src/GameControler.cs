@@ -50,7 +50,7 @@ public class GameControler : MonoBehaviour
         if (!BoardFull())
         {
             TotalValue();
-            List<Tile> maxList = new List<Tile> { };
+            List<Tile> emptyTiles = new List<Tile> { };
             // This starting pick is only a placeholder; if board[0,0] is taken it is swapped for
             // the first empty tile in the loop below.
             Tile max = board[0, 0];
@@ -61,24 +61,24 @@ public class GameControler : MonoBehaviour
                 {
                     if (board[i, j].Type == "empty")
                     {
-                        maxList.Add(board[i, j]);
+                        emptyTiles.Add(board[i, j]);
                     }
                 }
             }
             //getting an empty time
-            for (int i = 0; i < maxList.Count; i++)
+            for (int i = 0; i < emptyTiles.Count; i++)
             {
                 // The first pass replaces a filled placeholder with an empty tile, so the chosen
                 // tile is always empty; ties keep the earliest tile in i-then-j order, since only
                 // a strictly higher value replaces it.
                 if (max.Type != "empty")
                 {
-                    max = maxList[i];
+                    max = emptyTiles[i];
                 }
                 //checking which of the two has the highest value, getting the highest value
-                if (max.Value < maxList[i].Value)
+                if (max.Value < emptyTiles[i].Value)
                 {
-                    max = maxList[i];
+                    max = emptyTiles[i];
                 }
             }
             // Sprite index 2 is the nought and index 1 is the cross in TileBehavior, so both
