@@ -2,10 +2,7 @@ using UnityEngine;
 
 public class Tile
 {
-    /// <summary>
-    /// Only tileValue gets the explicit 0 here; the constructor sets both to 0 anyway.
-    /// </summary>
-    private int baseValue, tileValue = 0;
+    private int baseValue, tileValue;
     private string type;
     private bool empty;
     private GameObject tile;
